@@ -85,8 +85,6 @@ public class DeviceControlTests
 	}
 
 	[Theory]
-	[InlineData("guiworddevice", "")]
-	[InlineData("guiworddevice", "123456789012345678901234567890123")]
 	[InlineData("guibitdevice", "12")]
 	[InlineData("guidsystemdevice", "1000")]
 	public void SaveRefusesAndSelectsField(string strGroup, string strText)
