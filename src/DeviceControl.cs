@@ -376,6 +376,7 @@ namespace BradeVel.Drivers.LORBEDEX_MODS
 			SignalName signal_Name = new SignalName(this);
 
 			signal_Name.ShowDialog(FindForm());
+			signal_Name.Dispose();
 		}
 	}
 }

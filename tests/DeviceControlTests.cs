@@ -115,10 +115,12 @@ public class DeviceControlTests
 	{
 		DeviceControl page = Open(new DriverAPIs(), "guibitdevice", 0);
 		ArrayList listed = new ArrayList();
+		Form shown = null;
 
 		page.UpdateData(false);
 		ClickDetails(page, delegate(Form dialog)
 		{
+			shown = dialog;
 			ListView list = dialog.Controls["ListSignal"] as ListView;
 			if (list != null)
 			{
@@ -132,6 +134,7 @@ public class DeviceControlTests
 		});
 		Assert.Equal(new string[] {"0010.0", "0010.1"}, listed.ToArray());
 		Assert.Equal("0010.1", page.EditAddress.Text);
+		Assert.True(shown.IsDisposed);
 	}
 
 	[Fact]
