@@ -180,11 +180,9 @@ namespace BradeVel.Drivers.LORBEDEX_MODS
 
 			try
 			{
-				object objModel;
 				ushort usModel;
 
-				objModel = m_api["dev,model"];
-				usModel = Convert.ToUInt16(objModel);
+				usModel = Convert.ToUInt16(m_api["dev,model"]);
 				
 				if (bSave)
 				{
