@@ -23,13 +23,13 @@ namespace BradeVel.Drivers.LORBEDEX_MODS
 		public string strPath;
 
 		//Series of Controller
+		/// <summary>
+		/// The order here is significant: each member's numeric value is compared with the
+		/// model number in bnDetails_Click, so inserting or reordering members changes which
+		/// definition file a model opens.
+		/// </summary>
 		private enum Controller_Model
 		{
-			/// <summary>
-			/// The order here is significant: each member's numeric value is compared with the
-			/// model number in bnDetails_Click, so inserting or reordering members changes which
-			/// definition file a model opens.
-			/// </summary>
 			CB,
 			FB,
 			HA,
